@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BoidWatcher : MonoBehaviour {
+
+  public Transform boidController;
+
+  void LateUpdate() {
+    if ( boidController ) {
+      
+    }
+  }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SceneGame : MonoBehaviour {
+
+	void Start () {
+        
+	}
+	
+	void Update () {
+        
+	}
+}

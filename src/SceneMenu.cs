@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SceneMenu : MonoBehaviour {
+
+	void Start () {
+        
+	}
+	
+	void Update () {
+        
+	}
+}
