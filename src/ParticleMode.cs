@@ -1,0 +1,5 @@
+public enum ParticleMode
+{
+    PARTICLE_MODE_BOIDS,
+    PARTICLE_MODE_NOISE
+}
