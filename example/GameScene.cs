@@ -42,7 +42,7 @@ public class GameScene
         explosion.AddComponent<Renderer>();
         new GameObject("Mg_ParticleSystem").AddComponent<Mg_ParticleSystem>().explosion = explosion;
 
-        blackhole = Body("Blackhole", 200f, true).AddComponent<Blackhole>();
+        blackhole = Body("Blackhole", 300f, true).AddComponent<Blackhole>();
         blackhole.transform.localScale = new Vector3(30f, 1f, 30f);
         blackhole.inner = Child("inner", blackhole);
         blackhole.outer = Child("outer", blackhole);
