@@ -10,8 +10,8 @@ string line;
 while (!Application.quitRequested && Application.loadedLevelName == null && (line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    int frames;
-    if (words.Length == 0 || !int.TryParse(words[0], out frames))
+    int frames = 0;
+    if (words.Length > 0 && !int.TryParse(words[0], out frames))
     {
         Console.Error.WriteLine("Not a line FRAMES KEY...: " + line);
         continue;
