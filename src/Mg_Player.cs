@@ -5,10 +5,10 @@ public class Mg_Player : Singleton<Mg_Player>
 {
     public Player player;
 
-    public IEnumerator Spawn_R(Vector3 pos, Vector3 dir, bool b)
+    public IEnumerator Spawn_R(Vector3 pos, Vector3 dir, bool controlsActive)
     {
         player.HardSetPosition(pos, dir);
         yield return StartCoroutine(player.Spawn_R(dir));
-        player.controlsActive = b;
+        player.controlsActive = controlsActive;
     }
 }
