@@ -115,6 +115,7 @@ public class GameTests
         game.boids.flockSize = 30;
         game.boids.minVelocity = 30f;
         game.boids.maxVelocity = 40f;
+        game.blackhole.transform.position = new Vector3(2000f, 0f);
         GameScene.Run(2);
         Object[] flock = Object.FindObjectsOfType(typeof(Particle));
         Assert.Equal(30, flock.Length);
