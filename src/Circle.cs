@@ -19,8 +19,8 @@ public class Circle : MonoBehaviour {
 
     void Update()
     {
-        CircleMaterial.SetFloat("_Angle", Mathf.Lerp(-3.14f, 3.14f, (bh.currentHP / 100f)));
-        CircleMaterial.SetColor("_Color", Color.Lerp(start, end, (bh.currentHP / 100f)));
+        CircleMaterial.SetFloat("_Angle", Mathf.Lerp(-3.14f, 3.14f, (bh.currentHP / bh.maxhealth)));
+        CircleMaterial.SetColor("_Color", Color.Lerp(start, end, (bh.currentHP / bh.maxhealth)));
     }
 
 }
