@@ -37,7 +37,6 @@ public class Attractor : MonoBehaviour
     }
 
     void OnTriggerEnter( Collider other ) {
-        var p = other.gameObject.GetComponent<Particle>();
     }
 
     void OnTriggerStay( Collider other ) {

@@ -66,7 +66,6 @@ public class Player : MonoBehaviour
     }
 
     void OnTriggerEnter( Collider other ) {
-		var p = other.gameObject.GetComponent<Particle>();
     }
 
     void OnTriggerStay( Collider other ) {
